@@ -313,7 +313,7 @@ public class TheGameController : MonoBehaviour {
 		pieces [index] = pc;
 
 		// The piece slides up from -20 to -7 over 0.5 s, and each index starts 0.08 s later.
-		pc.gameObject.AddComponent<LTA_MoveTo>().Activate(startPos, pos, 0.5f, index * 0.08f);
+		pc.gameObject.AddComponent<LTA_MoveTo>().Activate(startPos, pos, 0.5f, index * 0.08f, true, false, true);
 	}
 
 	private void OnPieceMove(object sender, PieceController.EventArgsPieceMove e)

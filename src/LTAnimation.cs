@@ -26,6 +26,7 @@ public abstract class LTAnimation : MonoBehaviour
 
 	public static bool isBusy()
 	{
+		busy.RemoveWhere(a => a == null);
 		return busy.Count > 0;
 	}
 

@@ -12,6 +12,31 @@ namespace UnityEngine
 		public string name;
 		internal bool destroyed;
 
+		/// <summary>
+		/// A destroyed object equals null.
+		/// </summary>
+		public static bool operator ==(Object x, Object y)
+		{
+			bool xNull = (object)x == null || x.destroyed;
+			bool yNull = (object)y == null || y.destroyed;
+			return xNull || yNull ? xNull && yNull : ReferenceEquals(x, y);
+		}
+
+		public static bool operator !=(Object x, Object y)
+		{
+			return !(x == y);
+		}
+
+		public override bool Equals(object other)
+		{
+			return base.Equals(other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Instantiate((Object)original);
@@ -60,7 +85,7 @@ namespace UnityEngine
 		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
 			Object o = value as Object;
-			if (o != null) {
+			if (o is not null) {
 				return map.ContainsKey(o) ? map[o] : o;
 			}
 			var array = value as Array;
@@ -92,11 +117,11 @@ namespace UnityEngine
 		/// </summary>
 		public static void Destroy(Object obj)
 		{
-			if (obj == null || obj.destroyed) {
+			if (obj is null || obj.destroyed) {
 				return;
 			}
 			var go = obj as GameObject;
-			if (go != null) {
+			if (go is not null) {
 				foreach (var g in PlayerLoop.Tree(go)) {
 					g.destroyed = true;
 					g.components.ForEach(c => c.destroyed = true);
@@ -124,7 +149,7 @@ namespace UnityEngine
 		public Transform transform { get { return transform_; } }
 
 		public bool activeInHierarchy {
-			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
@@ -245,18 +270,18 @@ namespace UnityEngine
 		}
 
 		public Vector3 position {
-			get { return parent_ == null ? localPosition : parent_.Point(localPosition); }
+			get { return parent_ is null ? localPosition : parent_.Point(localPosition); }
 		}
 
 		Vector3 Point(Vector3 p)
 		{
 			var q = localPosition + Vector3.Scale(localScale, p);
-			return parent_ == null ? q : parent_.Point(q);
+			return parent_ is null ? q : parent_.Point(q);
 		}
 
 		Vector3 InversePoint(Vector3 w)
 		{
-			var q = (parent_ == null ? w : parent_.InversePoint(w)) - localPosition;
+			var q = (parent_ is null ? w : parent_.InversePoint(w)) - localPosition;
 			return new Vector3(q.x / localScale.x, q.y / localScale.y, q.z / localScale.z);
 		}
 
@@ -266,14 +291,14 @@ namespace UnityEngine
 		public void SetParent(Transform parent)
 		{
 			var world = position;
-			if (parent_ != null) {
+			if (parent_ is not null) {
 				parent_.children.Remove(this);
 			}
 			parent_ = parent;
-			if (parent != null) {
+			if (parent is not null) {
 				parent.children.Add(this);
 			}
-			localPosition = parent == null ? world : parent.InversePoint(world);
+			localPosition = parent is null ? world : parent.InversePoint(world);
 			if (gameObject.activeInHierarchy) {
 				gameObject.Awaken();
 			}

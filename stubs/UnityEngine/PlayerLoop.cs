@@ -70,13 +70,13 @@ namespace UnityEngine
 		static void Remove(Object o)
 		{
 			var go = o as GameObject;
-			if (go == null) {
+			if (go is null) {
 				var c = (Component)o;
 				Gone(c);
 				c.gameObject.components.Remove(c);
 				return;
 			}
-			if (go.transform.parent != null) {
+			if (go.transform.parent is not null) {
 				go.transform.parent.children.Remove(go.transform);
 			}
 			foreach (var g in Tree(go).ToList()) {
@@ -94,7 +94,7 @@ namespace UnityEngine
 		{
 			c.destroyed = true;
 			var b = c as MonoBehaviour;
-			if (b != null && b.awoken) {
+			if (b is not null && b.awoken) {
 				b.awoken = false;
 				Call(b, "OnDestroy");
 			}
@@ -121,7 +121,7 @@ namespace UnityEngine
 			} finally {
 				building = false;
 			}
-			foreach (var go in objects.Where(o => o.transform.parent == null).ToList()) {
+			foreach (var go in objects.Where(o => o.transform.parent is null).ToList()) {
 				go.Awaken();
 			}
 		}
@@ -129,7 +129,7 @@ namespace UnityEngine
 		internal static void Awake(Component c)
 		{
 			var b = c as MonoBehaviour;
-			if (b != null && !b.awoken && !b.destroyed) {
+			if (b is not null && !b.awoken && !b.destroyed) {
 				b.awoken = true;
 				Call(b, "Awake");
 			}

@@ -69,6 +69,9 @@ public static class Program
 			return Screen();
 		}
 		var game = Scenes.current == "GameScene" ? Scenes.game : null;
+		if (game == null && new[] { "drag", "menu", "play", "home", "sound", "level", "eye", "tip" }.Contains(words[0])) {
+			return words[0] + " is for the game screen";
+		}
 		switch (words[0]) {
 		case "tap":
 			if (Scenes.current != "SplashScene") {
@@ -78,8 +81,8 @@ public static class Program
 			break;
 		case "drag":
 			int p, x, y;
-			if (game == null || words.Length != 4 || !int.TryParse(words[1], out p) || !int.TryParse(words[2], out x) || !int.TryParse(words[3], out y)) {
-				return "drag P X Y: a tray piece 0-2 and a board cell, in the game";
+			if (words.Length != 4 || !int.TryParse(words[1], out p) || !int.TryParse(words[2], out x) || !int.TryParse(words[3], out y)) {
+				return "drag P X Y: a tray piece 0-2 and a board cell";
 			}
 			if (game.tip.gameObject.activeSelf) {
 				return "the tip covers the pieces: tap it first";
@@ -90,7 +93,7 @@ public static class Program
 			}
 			return Drag(piece, x, y);
 		case "menu":
-			if (game == null || !game.menuButton.enabled) {
+			if (!game.menuButton.enabled) {
 				return "the menu button takes no tap now";
 			}
 			game.OnMenuClick();
@@ -99,7 +102,7 @@ public static class Program
 		case "home":
 		case "sound":
 		case "level":
-			if (game == null || !MenuOpen) {
+			if (!MenuOpen) {
 				return "the menu is not open";
 			}
 			if (words[0] == "play") {
@@ -119,15 +122,12 @@ public static class Program
 			}
 			break;
 		case "eye":
-			if (game == null) {
-				return "there is no eye button here";
-			}
 			game.OnEyeDown();
 			var hidden = Board();
 			game.OnEyeUp();
 			return hidden;
 		case "tip":
-			if (game == null || !game.tip.gameObject.activeSelf) {
+			if (!game.tip.gameObject.activeSelf) {
 				return "there is no tip to tap";
 			}
 			game.tip.gameObject.SendMessage("OnMouseDown");

@@ -88,8 +88,8 @@ public static class Program
 				return "the tip covers the pieces: tap it first";
 			}
 			var piece = UnityEngine.Object.FindObjectsOfType<PieceController>().FirstOrDefault(c => c.index == p);
-			if (piece == null) {
-				return "there is no piece " + p + " in the tray";
+			if (piece == null || !piece.enabled) {
+				return piece == null ? "there is no piece " + p + " in the tray" : "the pieces take no drag now";
 			}
 			return Drag(piece, x, y);
 		case "menu":
@@ -122,6 +122,9 @@ public static class Program
 			}
 			break;
 		case "eye":
+			if (!game.eyeButton.enabled) {
+				return "the eye button takes no tap now";
+			}
 			game.OnEyeDown();
 			var hidden = Board();
 			game.OnEyeUp();

@@ -57,18 +57,26 @@ public class RulesTests : GameTest
 		Assert.True(ge.pieceFitIn(One(), 3, 3) && ge.pieceFitIn(One(), 3, 9) && ge.pieceFitIn(One(), 9, 3));
 	}
 
-	[Fact]
-	public void ACreatureOnItsSlotIsMatchedAndThePlainSlotEndsTheLevel()
+	/// <summary>
+	/// Level 1, with a full line through its slot at (5, 5) and the given creature on the slot.
+	/// </summary>
+	static Grid.ClearResult ClearLineThroughTheSlot(Grid0Engine ge, byte creature)
 	{
-		var ge = new Grid0Engine();
 		ge.Init(1);
 		Grid.ClearResult result = null;
 		ge.OnClearBricks += (s, e) => result = e.clearResults.Single();
 		for (short j = 0; j < 10; j++) {
-			ge.tryAddPiece(One(j == 5 ? (byte)2 : (byte)0), 5, j);
+			ge.tryAddPiece(One(j == 5 ? creature : (byte)0), 5, j);
 		}
-
 		ge.tryClearCells();
+		return result;
+	}
+
+	[Fact]
+	public void ACreatureOnItsSlotIsMatchedAndThePlainSlotEndsTheLevel()
+	{
+		var ge = new Grid0Engine();
+		var result = ClearLineThroughTheSlot(ge, 2);
 
 		Assert.Equal(new[] { 5 }, result.matchedSpecial);
 		Assert.Equal(2, result.matchedSpecialIndices[5]);
@@ -81,14 +89,7 @@ public class RulesTests : GameTest
 	public void APlainBrickOrAnotherCreatureOnASpecialSlotLeavesTheSlot()
 	{
 		var ge = new Grid0Engine();
-		ge.Init(1);
-		Grid.ClearResult result = null;
-		ge.OnClearBricks += (s, e) => result = e.clearResults.Single();
-		for (short j = 0; j < 10; j++) {
-			ge.tryAddPiece(One(j == 5 ? (byte)3 : (byte)0), 5, j);
-		}
-
-		ge.tryClearCells();
+		var result = ClearLineThroughTheSlot(ge, 3);
 
 		Assert.Equal(new[] { 5 }, result.unmatchedSpecial);
 		Assert.Empty(result.matchedSpecial);

@@ -14,7 +14,12 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
-		Begin(args.FirstOrDefault(a => !a.All(char.IsDigit)) ?? "SplashScene", args.Where(a => a.All(char.IsDigit)).Select(int.Parse).FirstOrDefault(-1));
+		var scene = args.FirstOrDefault(a => !a.All(char.IsDigit)) ?? "SplashScene";
+		if (!new[] { "SplashScene", "GameScene", "SampleScene" }.Contains(scene)) {
+			Console.WriteLine("usage: [SplashScene|GameScene|SampleScene] [seed]");
+			return;
+		}
+		Begin(scene, args.Where(a => a.All(char.IsDigit)).Select(int.Parse).FirstOrDefault(-1));
 		Console.WriteLine(Screen());
 		Console.WriteLine("commands: tap, drag P X Y, menu, play, home, sound, level N, eye, tip, wait S, quit");
 		string line;

@@ -168,7 +168,7 @@ public static class Program
 		var held = Board();
 		piece.gameObject.SendMessage("OnMouseUp");
 		Settle();
-		return held + "\n" + Screen();
+		return held + (piece == null ? "\n" : "\nthe piece does not fit there: it went back to the tray\n") + Screen();
 	}
 
 	static char Letter(string sprite)

@@ -24,6 +24,9 @@ public abstract class LTAnimation : MonoBehaviour
 	/* the running animations that were started busy */
 	private static HashSet<LTAnimation> busy = new HashSet<LTAnimation>();
 
+	/// <summary>
+	/// An animation destroyed with its object equals null, and no longer counts.
+	/// </summary>
 	public static bool isBusy()
 	{
 		busy.RemoveWhere(a => a == null);
@@ -94,10 +97,5 @@ public abstract class LTAnimation : MonoBehaviour
 		}
 		else if (RemoveWhenCompleted)
 			Destroy(this);
-	}
-
-	void OnDestroy()
-	{
-		busy.Remove(this);
 	}
 }

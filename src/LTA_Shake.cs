@@ -6,6 +6,8 @@ using UnityEngine;
 public class LTA_Shake : LTAnimation
 {
 	private Vector3 oriEulerAngles;
+	private float curTimePerCycle;
+	private Vector3 curAmplitude;
 	
 	public float timePerCycle = 0.5f;
 	public Vector3 amplitude = new Vector3(0, 20f, 0);
@@ -40,12 +42,14 @@ public class LTA_Shake : LTAnimation
 			
 			amplitude *= (Random.value * 0.5f + 0.5f);
 		}
+		curTimePerCycle = timePerCycle;
+		curAmplitude = amplitude;
 		
 		BaseActivate(duration, startDelay, busyWhenRunning, destroyWhenCompleted, removeWhenCompleted);
 	}
 	
 	protected override void OnUpdate(float ellapsed)
 	{
-		transform.localEulerAngles = finished ? oriEulerAngles : oriEulerAngles + amplitude * Mathf.Sin(ellapsed / timePerCycle * Mathf.PI * 2);
+		transform.localEulerAngles = finished ? oriEulerAngles : oriEulerAngles + curAmplitude * Mathf.Sin(ellapsed / curTimePerCycle * Mathf.PI * 2);
 	}
 }

@@ -8,6 +8,7 @@ public class LTA_Spring : LTAnimation
 	private Vector3 oriScale;
 	private Vector3 midScale;
 	private Vector3 amplitude;
+	private float curTimePerCycle;
 	
 	public float timePerCycle = 0.5f;
 	public Vector3 minScale = new Vector3(1f, 0.8f, 1f);
@@ -49,6 +50,7 @@ public class LTA_Spring : LTAnimation
 			minScale = VAR.V1 - (VAR.V1 - minScale) * (Random.value * 0.5f + 0.5f);
 			maxScale = VAR.V1 - (VAR.V1 - maxScale) * (Random.value * 0.5f + 0.5f);
 		}
+		curTimePerCycle = timePerCycle;
 		// The sine swings around the middle of the range: with 0.8 and 1.1 the y scale is 0.95 ±
 		// 0.15.
 		midScale = (maxScale + minScale) / 2;
@@ -59,6 +61,6 @@ public class LTA_Spring : LTAnimation
 	
 	protected override void OnUpdate(float ellapsed)
 	{
-		transform.localScale = finished ? oriScale : Vector3.Scale(oriScale, midScale + amplitude * Mathf.Sin(ellapsed / timePerCycle * Mathf.PI * 2));
+		transform.localScale = finished ? oriScale : Vector3.Scale(oriScale, midScale + amplitude * Mathf.Sin(ellapsed / curTimePerCycle * Mathf.PI * 2));
 	}
 }

@@ -180,4 +180,32 @@ public class RulesTests : GameTest
 		Program.Frames(0.1f);
 		Assert.False(LTAnimation.isBusy());
 	}
+
+	[Fact]
+	public void RandomizedShakesAndSpringsRockAtTheirOwnRateAndShakesAsFarAsTheirOwnAmplitude()
+	{
+		Load("Empty");
+		UnityEngine.Random.InitState(1);
+		var shakes = Enumerable.Range(0, 5).Select(i => new GameObject("shake").AddComponent<LTA_Shake>()).ToList();
+		var springs = Enumerable.Range(0, 5).Select(i => new GameObject("spring").AddComponent<LTA_Spring>()).ToList();
+		shakes.ForEach(a => a.ActivateNow());
+		springs.ForEach(a => a.ActivateNow());
+		PlayerLoop.Frame(0.5f);
+		var angles = shakes.Select(a => a.transform.localEulerAngles.y).ToList();
+		var scales = springs.Select(a => a.transform.localScale.y).ToList();
+
+		// One cycle as set brings back only the objects whose cycle randomizing left as it was.
+		PlayerLoop.Frame(0.5f);
+		Assert.Contains(Enumerable.Range(0, 5), i => Math.Abs(shakes[i].transform.localEulerAngles.y - angles[i]) > 1);
+		Assert.Contains(Enumerable.Range(0, 5), i => Math.Abs(springs[i].transform.localScale.y - scales[i]) > 0.01f);
+
+		var swing = new float[5];
+		for (int f = 0; f < 50; f++) {
+			PlayerLoop.Frame(0.01f);
+			for (int i = 0; i < 5; i++) {
+				swing[i] = Math.Max(swing[i], Math.Abs(shakes[i].transform.localEulerAngles.y));
+			}
+		}
+		Assert.Contains(swing, s => s < 19);
+	}
 }

@@ -21,7 +21,7 @@ public class TerrainController : MonoBehaviour {
 					r = 3;
 				}
 				for (int k = 0; k < r; k ++){
-					var o = (GameObject) Instantiate(cube);
+					var o = Instantiate(cube);
 					o.GetComponent<Renderer>().material = mats[UnityEngine.Random.Range(0, mats.Length)];
 					o.transform.SetParent(transform);
 					o.transform.localPosition = new Vector3(i, k, j);

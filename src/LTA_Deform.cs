@@ -23,14 +23,9 @@ public class LTA_Deform : LTAnimation
 	
 	protected override void OnUpdate(float ellapsed)
 	{
-		Transform t = transform;
 		if (finished)
-			t.localScale = FromScale;
+			transform.localScale = FromScale;
 		else
-		{
-			Vector3 s = FromScale + (PeakScale - FromScale) * Mathf.Sin(ellapsed * delta);
-			transform.localScale = s;
-			t.localScale = s;
-		}
+			transform.localScale = FromScale + (PeakScale - FromScale) * Mathf.Sin(ellapsed * delta);
 	}
 }

@@ -87,9 +87,7 @@ public class GoalController : MonoBehaviour
 	/// </summary>
 	private void padTargets()
 	{
-		float delay = Time.time;
-		
-		float duration = 0f;
+		float delay = 0f;
 		float posX = 0f;
 		
 		for (int j = 0; j < targets.Count; j++)
@@ -99,9 +97,8 @@ public class GoalController : MonoBehaviour
 				Vector3 newPos = targets[j].gameObject.transform.localPosition;
 				newPos.x = posX;
 				
-				targets[j].gameObject.AddComponent<LTA_MoveTo>().Activate(null, newPos, 0.1f, duration, true, false, true);
+				targets[j].gameObject.AddComponent<LTA_MoveTo>().Activate(null, newPos, 0.1f, delay, true, false, true);
 				delay += 0.05f;
-				duration += 0.05f;
 			}
 			posX++;
 		}

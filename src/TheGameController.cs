@@ -146,12 +146,12 @@ public class TheGameController : MonoBehaviour {
 				pieces [i] = null;
 			}
 		}
-		for (int y = 0; y < 10; y++) {
-			for (int x = 0; x < 10; x++) {
-				if (slots [y * 10 + x] != null) {
-					Destroy (slots [y * 10 + x]);
+		for (int y = 0; y < Level.GRIDROW; y++) {
+			for (int x = 0; x < Level.GRIDCOL; x++) {
+				if (slots [y * Level.GRIDCOL + x] != null) {
+					Destroy (slots [y * Level.GRIDCOL + x]);
 				}
-				slots [y * 10 + x] = null;
+				slots [y * Level.GRIDCOL + x] = null;
 			}
 		}
 	}
@@ -206,8 +206,8 @@ public class TheGameController : MonoBehaviour {
 		}
 		goal.setGoal (goals.ToArray());
 
-		for (int y = 0; y < 10; y++) {
-			for (int x = 0; x < 10; x++) {
+		for (int y = 0; y < Level.GRIDROW; y++) {
+			for (int x = 0; x < Level.GRIDCOL; x++) {
 				GameObject go = (ge.grid[x,y].isSpecialSlot) ?
 					Instantiate (slotSpecialsTemplate [ge.grid [x, y].slot - 1]) : Instantiate (slotTemplate);
 				go.transform.SetParent (field.transform);
@@ -215,7 +215,7 @@ public class TheGameController : MonoBehaviour {
 				go.transform.localPosition = new Vector3 (x+0.5f, y+0.5f, slotTemplate.transform.localPosition.z);
 				go.SetActive (true);
 				// Slots are stored row-major, so cell (3,2) is at index 23.
-				slots [y * 10 + x] = go;
+				slots [y * Level.GRIDCOL + x] = go;
 			}
 		}
 
@@ -325,7 +325,7 @@ public class TheGameController : MonoBehaviour {
 		if (ge.pieceFitIn (e.piece.piece.bricks.ToArray (), x, y)) {
 			List<int> highlight = new List<int>();
 			foreach (Brick b in e.piece.piece.bricks) {
-				highlight.Add((y + b.offsetY) * 10 + x + b.offsetX);
+				highlight.Add((y + b.offsetY) * Level.GRIDCOL + x + b.offsetX);
 			}
 			highlightCells (highlight.ToArray ());
 		} else {
@@ -375,7 +375,7 @@ public class TheGameController : MonoBehaviour {
 			int x = e.x + b.offsetX;
 			int y = e.y + b.offsetY;
 			BrickController bc = Instantiate (brickTemplate);
-			bc.setBrick (b, slots [y * 10 + x].transform, new Vector3 (0, 0, -0.5f));
+			bc.setBrick (b, slots [y * Level.GRIDCOL + x].transform, new Vector3 (0, 0, -0.5f));
 
 			if (b.special > 0) {
 				// A creature that lands off its matching slot vanishes and can no longer score.
@@ -397,7 +397,7 @@ public class TheGameController : MonoBehaviour {
 				// Each cell starts 0.05 s after the previous one, so a line clears as a wave from
 				// 0.05 s to 0.5 s.
 				float delay = 0;
-				for (int j = 0; j < 10; j++) {
+				for (int j = 0; j < Level.GRIDROW; j++) {
 					delay += 0.05f;
 					var special = r.matchedSpecial.Contains (j);
 					clearBrick (r.index, j,
@@ -405,7 +405,7 @@ public class TheGameController : MonoBehaviour {
 				}
 			} else {
 				float delay = 0;
-				for (int j = 0; j < 10; j++) {
+				for (int j = 0; j < Level.GRIDCOL; j++) {
 					delay += 0.05f;
 					var special = r.matchedSpecial.Contains (j);
 					clearBrick (j, r.index,
@@ -417,7 +417,7 @@ public class TheGameController : MonoBehaviour {
 
 	private void clearBrick(int c, int r, bool special, bool specialMatched, int specialIndex, float delay)
 	{
-		Transform trans = slots [r * 10 + c].transform;
+		Transform trans = slots [r * Level.GRIDCOL + c].transform;
 		foreach (Transform t in trans) {
 			BrickController bc = t.GetComponent<BrickController> ();
 			if (bc != null) {

@@ -25,12 +25,12 @@ public class SceneStartController : MonoBehaviour {
 		if (fadeIn){
 			// Fading in starts the curtain clear and darkens it; otherwise the curtain starts
 			// fully black.
-			curtain.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
-			curtain.GetComponent<LTA_SpriteColor>().FromColor = new Color(0f, 0f, 0f, 0f);
+			curtain.GetComponent<SpriteRenderer>().color = VAR.C0;
+			curtain.GetComponent<LTA_SpriteColor>().FromColor = VAR.C0;
 			delay = 0.5f;
 		} else {
-			curtain.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 1f);
-			curtain.GetComponent<LTA_SpriteColor>().FromColor = new Color(0f, 0f, 0f, 1f);
+			curtain.GetComponent<SpriteRenderer>().color = VAR.Black;
+			curtain.GetComponent<LTA_SpriteColor>().FromColor = VAR.Black;
 			delay = 0.5f;
 		}
 
@@ -71,7 +71,7 @@ public class SceneStartController : MonoBehaviour {
 	void Update () {
 		if (!startedFadeIn){
 			if (fadeIn){
-				curtain.GetComponent<LTA_SpriteColor>().Activate(new Color(0f, 0f, 0f, 0f), new Color(0f, 0f, 0f, 1f), 0.5f, 0, true, false, false);
+				curtain.GetComponent<LTA_SpriteColor>().Activate(VAR.C0, VAR.Black, 0.5f, 0, true, false, false);
 			}
 			startedFadeIn = true;
 		}

@@ -15,7 +15,7 @@ public class SoundIconController : MonoBehaviour {
 	public GameObject[] enables;
 	bool _enableSound;
 
-	Color c0 = new Color(1, 1, 1, 1);
+	Color c0 = VAR.White;
 	Color c1 = new Color(0.7f, 0.7f, 0.7f, 1);
 
 	/// <summary>

@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads plugin: no ad is fetched or shown. A banner keeps whether it
-// is loaded, shown or destroyed, and prints a line for each.
+// Stand-in for the Google Mobile Ads plugin: no ad is fetched or shown. A banner prints a line when
+// it is loaded, shown or destroyed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -26,9 +26,6 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView
 	{
-		public bool loaded;
-		public bool shown;
-		public bool destroyed;
 		readonly string adUnitId;
 		readonly AdPosition position;
 
@@ -40,20 +37,16 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
 			Console.WriteLine("[ads] banner " + adUnitId + " loaded at " + position);
 		}
 
 		public void Show()
 		{
-			shown = true;
 			Console.WriteLine("[ads] banner " + adUnitId + " shown");
 		}
 
 		public void Destroy()
 		{
-			destroyed = true;
-			shown = false;
 			Console.WriteLine("[ads] banner " + adUnitId + " destroyed");
 		}
 	}

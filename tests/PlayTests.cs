@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the scenes that the start builds and its typed commands.
+/// The game as it is played, through the scenes that the start builds and its typed commands.
 /// </summary>
-public class JobsTests : GameTest
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void Splash_BricksFallAndBounceTheTitleFadesInTheSubtitleBlinks()

@@ -266,7 +266,7 @@ public class TheGameController : MonoBehaviour {
 				// The game is over when none of the remaining pieces fits anywhere on the board.
 				bool fit = false;
 				for (int i = 0; i < pieces.Length; i++) {
-					if (pieces [i] != null && ge.pieceFitIn (pieces [i].piece.bricks.ToArray ())) {
+					if (pieces [i] != null && ge.pieceFitIn (pieces [i].piece.bricks)) {
 						fit = true;
 						break;
 					}
@@ -322,7 +322,7 @@ public class TheGameController : MonoBehaviour {
 		// piece would land.
 		int x = Mathf.RoundToInt (e.piece.Position.x);
 		int y = Mathf.RoundToInt (e.piece.Position.y);
-		if (ge.pieceFitIn (e.piece.piece.bricks.ToArray (), x, y)) {
+		if (ge.pieceFitIn (e.piece.piece.bricks, x, y)) {
 			List<int> highlight = new List<int>();
 			foreach (Brick b in e.piece.piece.bricks) {
 				highlight.Add((y + b.offsetY) * Level.GRIDCOL + x + b.offsetX);
@@ -437,7 +437,7 @@ public class TheGameController : MonoBehaviour {
 
 	private bool tryDrop(PieceController piece)
 	{
-		if (ge.tryAddPiece (piece.piece.bricks.ToArray (), (short)Mathf.RoundToInt (piece.Position.x), (short)Mathf.RoundToInt (piece.Position.y))) {
+		if (ge.tryAddPiece (piece.piece.bricks, (short)Mathf.RoundToInt (piece.Position.x), (short)Mathf.RoundToInt (piece.Position.y))) {
 			Destroy (piece.gameObject);
 			pieces [piece.index] = null;
 
